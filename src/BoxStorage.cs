@@ -114,8 +114,7 @@ public class BoxStorage : EventInterractObject,IDataLoad
     #endregion
 
     /// <summary>
-    /// Saved counts are merged into the list, not substituted for it, so entries set in the
-    /// inspector keep their amounts and receive the saved ones on top.
+    /// The saved counts replace the stock set in the inspector.
     /// </summary>
     public void Load(GameData gameData)
     {
@@ -124,6 +123,7 @@ public class BoxStorage : EventInterractObject,IDataLoad
         {
             savedProducts[i] = new ProductAmount(gameData.marketData.boxStorageData.savedProducts[i].amount, gameData.marketData.boxStorageData.savedProducts[i].productType);
         }
+        products.Clear();
         AddProductsInStorage(savedProducts);
     }
 

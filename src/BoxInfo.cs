@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class BoxInfo
+{
+    public ProductType BoxProductType;
+    public int ProductsInBox;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "NewItemData", menuName = "Inventory/Box")]
+public class ItemBoxSO : ItemSO
+{
+}

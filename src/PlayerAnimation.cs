@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the sound of a named player animation until that animation ends.
+/// </summary>
+public class PlayerAnimation : MonoBehaviour
+{
+    [SerializeField] private AudioSource AU;
+    private string playingAnimation;
+
+    public void PlayAnimation(string animationName, AudioClip clip)
+    {
+        playingAnimation = animationName;
+        AU.clip = clip;
+        AU.PlayOneShot(clip);
+    }
+
+    public void EndAnimation(string animationName)
+    {
+        if (playingAnimation == animationName)
+        {
+            playingAnimation = null;
+            AU.clip = null;
+        }
+    }
+}

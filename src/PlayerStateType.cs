@@ -1,0 +1,8 @@
+public enum PlayerStateType
+{
+    Normal,
+    Carry,
+    Wash,
+    Wait,
+    Cashier
+}
