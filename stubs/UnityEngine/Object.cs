@@ -118,6 +118,7 @@ namespace UnityEngine
         {
             foreach (Coroutine routine in Engine.routines.Where(r => r.owner == this))
                 routine.stopped = true;
+            Engine.routines.RemoveAll(r => r.stopped);
         }
     }
 
