@@ -41,6 +41,17 @@ public static class Game
     public static buyer[] Buyers => UnityEngine.Object.FindObjectsOfType<buyer>();
 
     /// <summary>
+    /// The first buyer, once he has started; no more buyers come after him.
+    /// </summary>
+    public static buyer FirstBuyer()
+    {
+        WaitUntil(() => Buyers.Length == 1, 25);
+        Engine.Frame();
+        Get<BuyerSpawner>("BuyerSpawner").StopSpawning();
+        return Buyers[0];
+    }
+
+    /// <summary>
     /// Runs frames until the condition holds, at most the given seconds.
     /// </summary>
     public static void WaitUntil(Func<bool> condition, float seconds)
