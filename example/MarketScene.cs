@@ -143,7 +143,7 @@ public static class MarketScene
         GameObject locker = Obj("MopLocker", null, -8, -4, typeof(BoxCollider2D));
         Add<SpriteRenderer>(locker, "sprite", Blank("LockerWithMop"));
         Add<Mop>(locker, "mopItem", mopItem, "WashingState", wash, "NormalState", normal, "mopSprite", mopSprite,
-            "lockerSprites", new[] { Blank("LockerWithMop"), Blank("EmptyLocker") }, "inventoryUI", inventoryUI, "SelectedArrowPosition", locker.transform);
+            "lockerSprites", new[] { Blank("LockerWithMop"), Blank("EmptyLocker") }, "inventoryUI", inventoryUI, "SelectedArrowPosition", ArrowPoint(locker));
 
         // The storage, its panel and the box left on the floor.
         Add<BoxDropped>(droppedBox, "playerCarryState", carry, "initOnPlay", true);
@@ -165,7 +165,7 @@ public static class MarketScene
         List<ProductAmount> stock = new List<ProductAmount> { new ProductAmount(20, ProductType.Vegetables), new ProductAmount(15, ProductType.Fruits),
             new ProductAmount(3, ProductType.Drinks), new ProductAmount(8, ProductType.Bakery) };
         BoxStorage storage = Add<BoxStorage>(storageObject, "products", stock, "UI", storageUI, "boxPlayer", boxPlayer, "playerJob", jobStates,
-            "CarryState", carry, "boxInfo", infos[1].itemSO, "SelectedArrowPosition", storageObject.transform);
+            "CarryState", carry, "boxInfo", infos[1].itemSO, "SelectedArrowPosition", ArrowPoint(storageObject));
         Set(storageUI, "storage", storage);
         for (int i = 0; i < productButtons.Length; i++)
             Set(productButtons[i], "onClick", On(storageUI, "SelectProduct", i));
@@ -201,7 +201,7 @@ public static class MarketScene
         GameObject desk = Obj("CashierDesk", null, 3, -7, typeof(BoxCollider2D));
         Add<SpriteRenderer>(desk, "sprite", Blank("CashierDesk"));
         CashierJobObject cashierJob = Add<CashierJobObject>(desk, "boxPlayerControl", boxPlayer, "jobStates", jobStates, "playerUI", playerUI,
-            "CashierJobState", cashier, "NormalState", normal, "SelectedArrowPosition", desk.transform);
+            "CashierJobState", cashier, "NormalState", normal, "SelectedArrowPosition", ArrowPoint(desk));
         Set(cashierJob, "OnInterractEvent", On(cashierJob, "EnterOnCashierJob", leaveButton, "SetActive", true));
         Set(cashierJob, "OnLeaveEvent", On(leaveButton, "SetActive", false));
         Set(leaveButton.GetComponent<Button>(), "onClick", On(cashierJob, "LeaveCashierJob"));
@@ -263,6 +263,8 @@ public static class MarketScene
         Engine.MakePrefab(buyer);
         return buyer;
     }
+
+    private static Transform ArrowPoint(GameObject target) => Obj("ArrowPoint", target, 0, 1).transform;
 
     private static GameObject Obj(string name, object parent, float x, float y, params Type[] types)
     {
