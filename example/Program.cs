@@ -55,7 +55,7 @@ public static class Program
                     Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]));
                     return "";
                 case "send":
-                    MarketScene.Find(words[1]).SendMessage(words[2], words.Length > 3 ? int.Parse(words[3]) : null);
+                    MarketScene.Find(words[1]).SendMessage(words[2], words.Length < 4 ? null : words[3].Contains('.') ? Number(words[3]) : int.Parse(words[3]));
                     break;
                 case "drag":
                     Drag(MarketScene.Find(words[1]), Number(words[2]), Number(words[3]));

@@ -36,7 +36,6 @@ namespace UnityEngine
                 return objects.Cast<T>().ToArray();
             return objects.SelectMany(g => g.components).OfType<T>().ToArray();
         }
-        public override string ToString() => name;
     }
 
     public class ScriptableObject : Object
@@ -89,8 +88,9 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindObjectsOfType<GameObject>().FirstOrDefault(g => g.tag == tag);
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
-                Engine.Message(behaviour, methodName, value == null ? new object[0] : new[] { value });
+            object[] args = value == null ? new object[0] : new[] { value };
+            if (GetComponents<MonoBehaviour>().Count(b => Engine.Message(b, methodName, args)) == 0)
+                Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
     }
 
@@ -116,7 +116,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopAllCoroutines()
         {
-            foreach (Coroutine routine in Engine.routines.Where(r => r.owner == this))
+            foreach (Coroutine routine in Engine.routines.Where(r => ReferenceEquals(r.owner, this)))
                 routine.stopped = true;
             Engine.routines.RemoveAll(r => r.stopped);
         }
