@@ -165,7 +165,7 @@ public static class MarketScene
         List<ProductAmount> stock = new List<ProductAmount> { new ProductAmount(20, ProductType.Vegetables), new ProductAmount(15, ProductType.Fruits),
             new ProductAmount(3, ProductType.Drinks), new ProductAmount(8, ProductType.Bakery) };
         BoxStorage storage = Add<BoxStorage>(storageObject, "products", stock, "UI", storageUI, "boxPlayer", boxPlayer, "playerJob", jobStates,
-            "CarryState", carry, "boxInfo", infos[1].itemSO, "SelectedArrowPosition", ArrowPoint(storageObject));
+            "CarryState", carry, "SelectedArrowPosition", ArrowPoint(storageObject));
         Set(storageUI, "storage", storage);
         for (int i = 0; i < productButtons.Length; i++)
             Set(productButtons[i], "onClick", On(storageUI, "SelectProduct", i));

@@ -14,13 +14,13 @@ public static class Game
 {
     public static readonly string SavePath = Path.Combine(Path.GetTempPath(), "market-test-save.json");
 
-    public static void Start(bool keepSave = false, int seed = 1)
+    public static void Start(bool keepSave = false)
     {
         Engine.Clear();
         Environment.SetEnvironmentVariable("MARKET_SAVE", SavePath);
         if (!keepSave)
             File.Delete(SavePath);
-        UnityEngine.Random.InitState(seed);
+        UnityEngine.Random.InitState(1);
         MarketScene.Build();
         Engine.Frame();
         Engine.Frame();

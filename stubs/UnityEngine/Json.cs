@@ -1,8 +1,7 @@
 // Stand-in for the game engine's JsonUtility, over System.Text.Json with the engine's rules:
-// public and [SerializeField] fields only, no properties or dictionaries, no engine object
+// public and [SerializeField] fields only, no properties, no engine object
 // references, and objects made without running their constructors.
 using System;
-using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -39,7 +38,7 @@ namespace UnityEngine
         private static bool Written(Type type)
         {
             Type element = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : type;
-            return !typeof(Object).IsAssignableFrom(element) && !typeof(IDictionary).IsAssignableFrom(type);
+            return !typeof(Object).IsAssignableFrom(element);
         }
     }
 }
