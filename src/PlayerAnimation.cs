@@ -12,7 +12,7 @@ public class PlayerAnimation : MonoBehaviour
     {
         playingAnimation = animationName;
         AU.clip = clip;
-        AU.PlayOneShot(clip);
+        AU.Play();
     }
 
     public void EndAnimation(string animationName)
@@ -20,7 +20,7 @@ public class PlayerAnimation : MonoBehaviour
         if (playingAnimation == animationName)
         {
             playingAnimation = null;
-            AU.clip = null;
+            AU.Stop();
         }
     }
 }

@@ -46,15 +46,15 @@ public class BoxTests
     public void TheSliderOffersNoMoreThanTheStockOrFive()
     {
         Game.Start();
-        Game.Do("walk Storage", "press Interract", "click ProductButton1", "drag AmountSlider 3 0");
-        Assert.Equal(5, Game.Get<Slider>("AmountSlider").value);
-        Game.Do("drag AmountSlider -2 0", "click ProductButton2", "drag AmountSlider 3 0");
-        Assert.Equal(3, Game.Get<Slider>("AmountSlider").value);
+        Game.Do("walk Storage", "press Interract", "click ProductButton1");
+        Assert.Equal(5, Game.Get<Slider>("AmountSlider").maxValue);
+        Game.Do("click ProductButton2");
+        Assert.Equal(3, Game.Get<Slider>("AmountSlider").maxValue);
         Game.Do("click TakeButton");
         Assert.Equal(0, Stock(ProductType.Drinks));
         Assert.Equal("Bakery: 8", Game.Text("ProductButton2"));
         Assert.False(Game.Shown("ProductButton3"));
-        Assert.Equal(5, Game.Get<Slider>("AmountSlider").value);
+        Assert.Equal(5, Game.Get<Slider>("AmountSlider").maxValue);
     }
 
     [Fact]

@@ -49,7 +49,7 @@ public class BuyerTests
         Assert.Equal("Angry", mood.sprite.name);
         Game.Do("wait 46");
         Assert.Equal(999, first.queueInConveerID);
-        Assert.False(first.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(first.transform.GetChild(0).gameObject.activeInHierarchy);
         Game.WaitUntil(() => first == null, 30);
         Assert.Equal(0, MarketScene.Find("Belt").transform.childCount);
         Assert.Equal(":100.0$", Game.Text("Money"));
@@ -64,7 +64,7 @@ public class BuyerTests
             rack.SetSaveData(0);
         buyer empty = Game.FirstBuyer();
         Game.Do("wait 20");
-        Assert.NotNull(empty);
+        Assert.True(empty != null);
         Game.WaitUntil(() => empty == null, 30);
         Assert.Equal(0, Game.Get<BuyerSpawner>("BuyerSpawner").buyerCount);
 

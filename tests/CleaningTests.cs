@@ -24,8 +24,11 @@ public class CleaningTests
         Assert.Equal(PlayerStateType.Wait, State);
         Assert.True(Game.Shown("WaitSlider"));
         Assert.True(Game.Get<ParticleSystem>("Puddle").isPlaying);
-        Assert.Equal("Wash", Game.Get<AudioSource>("Player").lastPlayed.name);
+        AudioSource sound = Game.Get<AudioSource>("Player");
+        Assert.True(sound.isPlaying);
+        Assert.Equal("Wash", sound.clip.name);
         Game.Do("wait 2");
+        Assert.False(sound.isPlaying);
         Assert.Equal(0, spawner.DirtPercent);
         Assert.Null(spawner.GetSpawns()[spot].SpawnedDirt);
         Assert.False(Game.Shown("WaitSlider"));

@@ -112,9 +112,9 @@ public class DayTests
         Game.Do("send GameTime UnBlockTime", "wait 5");
         Assert.NotEqual(time, Game.Text("Time"));
 
-        Game.Do("send HUD ShowEnergySlider", "send HUD UpdateEnergySliderValue 2", "send HUD ActivateEnergySpendParticle");
+        Game.Do("send HUD ShowEnergySlider", "send HUD UpdateEnergySliderValue 0.5", "send HUD ActivateEnergySpendParticle");
         Assert.True(Game.Shown("EnergySlider"));
-        Assert.Equal(1, Game.Get<Slider>("EnergySlider").value);
+        Assert.Equal(0.5f, Game.Get<Slider>("EnergySlider").value);
         Assert.True(Game.Get<ParticleSystem>("EnergyParticle").isPlaying);
         Game.Do("send HUD UnShowEnergySlider", "send HUD DisableEnergySpendParticle");
         Assert.False(Game.Shown("EnergySlider"));

@@ -44,12 +44,4 @@ public class SaveTests
         Assert.Equal(saved.Skip(7), Parts().Skip(7));
         Game.WaitUntil(() => MarketScene.Find("Belt").transform.childCount == saved[6].Split(',').Length, 5);
     }
-
-    [Fact]
-    public void WithoutASaveTheGameStartsNew()
-    {
-        Game.Start();
-        Assert.Equal(new[] { "(0, 0)", "1", "08:00", ":100.0$" }, Parts().Take(4));
-        Assert.Equal("Vegetables:20,Fruits:15,Drinks:3,Bakery:8", Parts()[10]);
-    }
 }

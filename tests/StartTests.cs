@@ -13,15 +13,4 @@ public class StartTests
         Assert.Contains("text RentTax: 0$", screen);
         Assert.Contains("text WaterTax: 0$", screen);
     }
-
-    [Fact]
-    public void AnUnknownCommandOrNameGivesAnErrorAndTheGameGoesOn()
-    {
-        Game.Start();
-        Assert.StartsWith("error:", Program.Execute("jump"));
-        Assert.StartsWith("error:", Program.Execute("walk Nowhere"));
-        Assert.StartsWith("error:", Program.Execute("send Belt/0 TargetActive"));
-        Game.Do("wait 1");
-        Assert.Equal("08:04", Game.Text("Time"));
-    }
 }

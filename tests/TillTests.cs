@@ -8,18 +8,6 @@ public class TillTests
 {
     private static Transform Belt => MarketScene.Find("Belt").transform;
 
-    // Two buyers queue; the first one's products are all on the belt.
-    private static buyer[] TwoQueuedBuyers()
-    {
-        Game.Start();
-        Func<buyer[]> queued = () => Game.Buyers.Where(b => b.GetComponent<BuyerWalk>().GoToCashbox && b.queueInConveerID != 999).OrderBy(b => b.queueInConveerID).ToArray();
-        Game.WaitUntil(() => queued().Length == 2, 120);
-        Game.Get<BuyerSpawner>("BuyerSpawner").StopSpawning();
-        buyer[] queue = queued();
-        Game.WaitUntil(() => Belt.childCount == queue[0].GetBuyerCart().Products.Count, 10);
-        return queue;
-    }
-
     // The cashier drags each product into the belt scanner, then its code into the code scanner.
     private static void ScanAll()
     {
@@ -36,40 +24,32 @@ public class TillTests
         }
     }
 
-    private static float Sum(buyer buyer) => buyer.GetBuyerCart().ProductsCosts.Sum(c => c.productCost);
-
+    // The first buyer takes a pear from the fruits rack at level 2 (5 * 1.25 = 6.25) and a water
+    // at level 1 (3): 9.25. Three of four spots are dirty and he has waited once: 9.25 - 9.25 / 2
+    // * 0.75 - 9.25 / 4 * 1 = 3.46875, rounded up to 4.
     [Fact]
-    public void WhenAllIsScannedTheBuyerPaysLeavesAndTheNextUnloads()
+    public void WhenAllIsScannedTheBuyerPaysForLevelDirtAndMoodLeavesAndTheNextUnloads()
     {
-        buyer[] queue = TwoQueuedBuyers();
-        float sum = Sum(queue[0]);
-        float dirt = Game.Get<DirtSpawner>("DirtSpawner").DirtPercent;
-        float expected = (float)Math.Ceiling(sum - sum / 2 * dirt - sum / 4 * queue[0].MentalLevel);
+        Game.Start();
+        Game.Get<RackUpgrade>("FruitsRack").SetSaveData(true, 2);
+        Func<buyer[]> queued = () => Game.Buyers.Where(b => b.GetComponent<BuyerWalk>().GoToCashbox && b.queueInConveerID != 999).OrderBy(b => b.queueInConveerID).ToArray();
+        Game.WaitUntil(() => queued().Length == 2, 120);
+        Game.Get<BuyerSpawner>("BuyerSpawner").StopSpawning();
+        buyer[] queue = queued();
+        Assert.Equal(new[] { "Pear", "Water" }, queue[0].GetBuyerCart().Products.Select(p => p.name));
+        DirtSpawner dirtSpawner = Game.Get<DirtSpawner>("DirtSpawner");
+        dirtSpawner.StopSpawning();
+        for (int spot = 0; spot < 3; spot++)
+            dirtSpawner.SpawnDirt(spot);
+        Game.WaitUntil(() => queue[0].MentalLevel == 1 && Belt.childCount == 2, 46);
         ScanAll();
-        Assert.Equal($":{100 + expected:0.0}$", Game.Text("Money"));
-        Assert.Equal(expected, MarketStats.instance.MoneyStatistics.Renevue);
+        Assert.Equal(":104.0$", Game.Text("Money"));
+        Assert.Equal(4, MarketStats.instance.MoneyStatistics.Renevue);
         Assert.True(Game.Get<ParticleSystem>("MoneyParticle").isPlaying);
         Game.WaitUntil(() => queue[0].queueInConveerID == 999, 10);
         Assert.Equal(0, queue[1].queueInConveerID);
         Game.WaitUntil(() => queue[0] == null, 30);
         Game.WaitUntil(() => Belt.childCount == queue[1].GetBuyerCart().Products.Count, 10);
-    }
-
-    [Fact]
-    public void DirtAndABadMoodLowerThePrice()
-    {
-        buyer[] queue = TwoQueuedBuyers();
-        DirtSpawner dirtSpawner = Game.Get<DirtSpawner>("DirtSpawner");
-        dirtSpawner.StopSpawning();
-        foreach (DirtSpawn spot in dirtSpawner.GetSpawns().Where(s => s.SpawnedDirt != null))
-            UnityEngine.Object.Destroy(spot.SpawnedDirt.gameObject);
-        Engine.Frame();
-        dirtSpawner.SpawnDirt(0);
-        dirtSpawner.SpawnDirt(1);
-        Game.WaitUntil(() => queue[0].MentalLevel == 1, 46);
-        float sum = Sum(queue[0]);
-        ScanAll();
-        Assert.Equal($":{100 + Math.Ceiling(sum - sum / 2 * 0.5f - sum / 4 * 1):0.0}$", Game.Text("Money"));
     }
 
     [Fact]

@@ -15,8 +15,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public AudioClip lastPlayed;
-        public void PlayOneShot(AudioClip sound) => lastPlayed = sound;
+        public bool isPlaying;
+        public void PlayOneShot(AudioClip sound) { }
+        public void Play() => isPlaying = true;
+        public void Stop() => isPlaying = false;
     }
 
     public class ParticleSystem : Component

@@ -54,7 +54,6 @@ namespace UnityEngine
         [NonSerialized] internal bool active = true;
         public string tag = "Untagged";
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public GameObject(string name, params Type[] types)
