@@ -72,7 +72,7 @@ public class Conveer : MonoBehaviour
         // Sum minus half of it scaled by DirtPercent minus a quarter scaled by the first buyer's
         // MentalLevel, rounded up. Example: 40 with DirtPercent 0.2 and MentalLevel 0.4 gives 40 -
         // 4 - 4 = 32.
-        float cost = (float)Math.Ceiling(CalculateProductsCost(ProductsCost) - ((CalculateProductsCost(ProductsCost) / 2) * dirtCounter.DirtPercent)- ((CalculateProductsCost(ProductsCost) / 4) * BuyersOnConveer[0].MentalLevel));
+        float cost = (float)Math.Ceiling(CalculateProductsCost(ProductsCost) - ((CalculateProductsCost(ProductsCost) / 2) * dirtCounter.DirtPercent)- ((CalculateProductsCost(ProductsCost) / 4) * BuyersOnConveer[GetFirstBuyer()].MentalLevel));
         money.AddMoney(cost);
         MarketStats.instance.MoneyStatistics.AddRenevue(cost);
         MoneyParticle.Play();
@@ -121,14 +121,15 @@ public class Conveer : MonoBehaviour
     }
 
     /// <summary>
-    /// Every remaining buyer moves one slot forward, so this must run only right after one buyer is
-    /// removed.
+    /// Every buyer behind the removed queue id moves one slot forward, so this must run only right
+    /// after that buyer is removed.
     /// </summary>
-    private void SetQueueIdForAllBuyers()
+    private void SetQueueIdForAllBuyers(int removedId)
     {
         for (int i = 0; i < BuyersOnConveer.Count; i++)
         {
-            BuyersOnConveer[i].SetQueueId(BuyersOnConveer[i].queueInConveerID - 1);
+            if (BuyersOnConveer[i].queueInConveerID > removedId)
+                BuyersOnConveer[i].SetQueueId(BuyersOnConveer[i].queueInConveerID - 1);
         }
     }
     public void DeleteBuyerFromList(int id)
@@ -147,10 +148,11 @@ public class Conveer : MonoBehaviour
         }
         else
         {
-            BuyersOnConveer[id].GetComponent<BuyerWalk>().GoingToExit();
-            BuyersOnConveer[id].GetComponent<buyer>().LeaveFromCashbox();
-            BuyersOnConveer.RemoveAt(id);
-            SetQueueIdForAllBuyers();
+            int index = BuyersOnConveer.FindIndex(b => b.queueInConveerID == id);
+            BuyersOnConveer[index].GetComponent<BuyerWalk>().GoingToExit();
+            BuyersOnConveer[index].GetComponent<buyer>().LeaveFromCashbox();
+            BuyersOnConveer.RemoveAt(index);
+            SetQueueIdForAllBuyers(id);
             ChangeBuyersPosition();
         }
     }
@@ -168,13 +170,14 @@ public class Conveer : MonoBehaviour
             Destroy(ProductSpawnArea.GetChild(0).gameObject);
         }
         CheckedProducts = 0;
+        int leftId = BuyersOnConveer[BuyerId].queueInConveerID;
         // BuyerId was taken before the waits; buyers removed during that time can shift this
         // index.
         BuyersOnConveer[BuyerId].GetComponent<BuyerWalk>().GoingToExit();
         BuyersOnConveer[BuyerId].GetComponent<buyer>().LeaveFromCashbox();
         BuyersOnConveer.RemoveAt(BuyerId);
         ProductsCost.Clear();
-        SetQueueIdForAllBuyers();
+        SetQueueIdForAllBuyers(leftId);
         BuyerId = GetFirstBuyer();
         if (BuyersOnConveer.Count != 0)
         {

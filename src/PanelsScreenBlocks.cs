@@ -79,11 +79,11 @@ public class PanelsScreenBlocks : MonoBehaviour
 
     /// <summary>
     /// The blocked flag is cleared one fixed step later, so input handled in the same frame as the
-    /// close still sees panels as active.
+    /// close still sees panels as active; a panel opened meanwhile keeps it set.
     /// </summary>
     IEnumerator WaitForDisablePanelActive()
     {
         yield return new WaitForFixedUpdate();
-        isPanelsActive = false;
+        isPanelsActive = BlockPanelList.Count != 0;
     }
 }

@@ -267,9 +267,8 @@ public class PlayerInterract : MonoBehaviour
         if(Objects.Count > 1)
         {
             ChangeObjectsListPosition();
-            // Keeps rotating until the last entry has CanInterracting set; if no entry has it,
-            // this loop never ends.
-            while (Objects[Objects.Count - 1].CanInterracting == false)
+            // Keeps rotating until the last entry has CanInterracting set, at most one full turn.
+            for (int turns = 1; turns < Objects.Count && Objects[Objects.Count - 1].CanInterracting == false; turns++)
             {
                 ChangeObjectsListPosition();
             }

@@ -57,6 +57,16 @@ public class BuyerTests
     }
 
     [Fact]
+    public void ABuyerWhoLeavesFromBehindTheTillMovesOnlyThoseBehindHimForward()
+    {
+        Game.Start();
+        Game.WaitUntil(() => Game.Buyers.Any(b => b.queueInConveerID == 2), 90);
+        buyer[] queue = Game.Buyers.Where(b => b.queueInConveerID <= 2).OrderBy(b => b.queueInConveerID).ToArray();
+        Game.Do("send Till DeleteBuyerFromList 1");
+        Assert.Equal(new[] { 0, 999, 1 }, queue.Select(b => b.queueInConveerID));
+    }
+
+    [Fact]
     public void ABuyerWhoFindsNothingForTwentySecondsLeavesOrPaysForWhatHeHas()
     {
         Game.Start();
