@@ -74,20 +74,20 @@ public class buyer : MonoBehaviour
         // items.
         int ProductRandomCount = UnityEngine.Random.Range(MinProductInCart, MaxProductInCart);
          NeedProductList.ClearList();
-        List<int> YesProdList = new List<int>();
+        List<int> StockedTypeList = new List<int>();
        if (productManager.EmptyMarket == false)
         {
             for (int i = 0; i < maxCount; i++)
             {
                 
-                if (productManager.ProductsOnRacks[i].CountOfProduct > 0) { YesProdList.Add(i + 1); }
+                if (productManager.ProductsOnRacks[i].CountOfProduct > 0) { StockedTypeList.Add(i + 1); }
             }
             for (int i = 0; i < ProductRandomCount; i++)
             {
                
-                int Random = UnityEngine.Random.Range(0, YesProdList.Count);
+                int RandomIndex = UnityEngine.Random.Range(0, StockedTypeList.Count);
                 
-                ProductType prodtype = (ProductType)YesProdList[Random];
+                ProductType prodtype = (ProductType)StockedTypeList[RandomIndex];
                 
                 NeedProductList.AddProductToList(prodtype);
             }
@@ -116,13 +116,13 @@ public class buyer : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(5f);
-            bool IsNeedProductsCount = false;
+            bool IsNeededProductInStock = false;
             for (int i = 0; i < NeedProductList.NeedProductList.Count; i++)
             {
                 if (productManager.ProductsOnRacks[(int)NeedProductList.NeedProductList[i].NeedProductType-1].CountOfProduct > 0)
-                    IsNeedProductsCount = true;
+                    IsNeededProductInStock = true;
             }
-            if (!IsNeedProductsCount && ExitCooldown >= 20)
+            if (!IsNeededProductInStock && ExitCooldown >= 20)
             {
                 if (cart.Products.Count == 0)
                 {
