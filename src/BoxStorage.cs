@@ -43,10 +43,10 @@ public class BoxStorage : EventInterractObject,IDataLoad
             
             // The product type's enum value indexes ProductsInformation.Products directly, so that
             // list must follow the enum order.
-            ItemBox i = new ItemBox(Singleton<ProductsInformation>.Instance.Products[(int)products[selectedProductID].productType].itemSO, UI.GetSliderValue(),
-           5,products[selectedProductID].productType);
+            ItemBox box = new ItemBox(Singleton<ProductsInformation>.Instance.Products[(int)products[selectedProductID].productType].itemSO, UI.GetSliderValue(),
+           PlayerCharacteristics.instance.MaxBoxPortability,products[selectedProductID].productType);
 
-            Inventory.instance.AddItem(i);
+            Inventory.instance.AddItem(box);
             PlayerJobStates.instance.SetState(CarryState);
             products[selectedProductID].TakeProducts(UI.GetSliderValue());
             if(products[selectedProductID].amount<=0)

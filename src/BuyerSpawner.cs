@@ -60,11 +60,11 @@ public class BuyerSpawner : MonoBehaviour, IDataLoad
     }
     public void SpawnBuyer()
     {
-        var i = GetRandomBuyer(BuyerPresets);
-        GameObject buyer = Instantiate(BuyerPresets[i]);
+        var prefabID = GetRandomBuyer(BuyerPresets);
+        GameObject buyer = Instantiate(BuyerPresets[prefabID]);
         buyer.transform.position = buyerSpawnPoint.position;
         buyer.GetComponent<BuyerWalk>().SetParentSpawn(GetComponent<BuyerSpawner>());
-        buyer.GetComponent<buyer>().SetPrefabID(i);
+        buyer.GetComponent<buyer>().SetPrefabID(prefabID);
         buyerCount++;
         buyers.Add(buyer);
     }
