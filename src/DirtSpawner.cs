@@ -91,7 +91,7 @@ public class DirtSpawner : MonoBehaviour, IDataLoad
     }
     private void CalculateDirtProcent()
     {
-        DirtPercent = (float)dirtCount / (float)dirtSpawns.Length;
+        DirtPercent = (float)dirtCount / dirtSpawns.Length;
     }
     /// <summary>
     /// Only updates the counter. Callers remove the dirt object themselves and call this once per
